@@ -66,7 +66,7 @@ namespace GALRALIX.CADCAM.Setup.Analytics
 			}
 		}
 
-		public void Log(String shortproductname, String stage, String phase, Object data)
+		public void Log(String shortproductname, String stage, String phase, Object data = null)
 		{
 			// Does nothing until a stream has been opened, or after Close, so calls made before
 			// opening are dropped.
