@@ -1,3 +1,6 @@
+// Burn finds the bootstrapper application of this assembly through this attribute.
+[assembly: Microsoft.Tools.WindowsInstallerXml.Bootstrapper.BootstrapperApplication(typeof(GALRALIX.CADCAM.Setup.CustomBA))]
+
 namespace GALRALIX.CADCAM.Setup
 {
     using System;
@@ -13,7 +16,7 @@ namespace GALRALIX.CADCAM.Setup
     using GalaSoft.MvvmLight.Ioc;
     using GalaSoft.MvvmLight.Messaging;
 
-    using Microsoft.Practices.ServiceLocation;
+    using CommonServiceLocator;
     using Microsoft.Tools.WindowsInstallerXml.Bootstrapper;
 
     /// <summary>

@@ -3,7 +3,7 @@ using GALRALIX.CADCAM.Setup.Analytics.Data;
 using GALRALIX.CADCAM.Setup.Enums;
 using GALRALIX.CADCAM.Setup.Models;
 using GalaSoft.MvvmLight.Ioc;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using Microsoft.Tools.WindowsInstallerXml.Bootstrapper;
 using Microsoft.Win32;
 using System;

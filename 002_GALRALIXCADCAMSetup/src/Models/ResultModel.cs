@@ -1,9 +1,7 @@
 using GALRALIX.CADCAM.Setup.Enums;
-using GALRALIX.CADCAM.Setup.Helper;
-using GALRALIX.CADCAM.Setup.IniSettings;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using Microsoft.Tools.WindowsInstallerXml.Bootstrapper;
 using Microsoft.Win32;
 using System;

@@ -204,6 +204,30 @@ namespace GALRALIX.CADCAM.Setup.Resources {
             }
         }
         
+        internal static string DISCLAIMER_VM_CHECKBOX_CONTENT {
+            get {
+                return ResourceManager.GetString("DISCLAIMER_VM_CHECKBOX_CONTENT", resourceCulture);
+            }
+        }
+        
+        internal static string DISCLAIMER_VM_INSTRUCTION {
+            get {
+                return ResourceManager.GetString("DISCLAIMER_VM_INSTRUCTION", resourceCulture);
+            }
+        }
+        
+        internal static string DISCLAIMER_VM_LABEL {
+            get {
+                return ResourceManager.GetString("DISCLAIMER_VM_LABEL", resourceCulture);
+            }
+        }
+        
+        internal static string DISCLAIMER_VM_STEPTEXT {
+            get {
+                return ResourceManager.GetString("DISCLAIMER_VM_STEPTEXT", resourceCulture);
+            }
+        }
+        
         internal static string ERROR_VM_CANCELLED_ERRORTEXT {
             get {
                 return ResourceManager.GetString("ERROR_VM_CANCELLED_ERRORTEXT", resourceCulture);
@@ -267,6 +291,30 @@ namespace GALRALIX.CADCAM.Setup.Resources {
         internal static string GRAPHICS_CHECK_VM_URLTEXT {
             get {
                 return ResourceManager.GetString("GRAPHICS_CHECK_VM_URLTEXT", resourceCulture);
+            }
+        }
+        
+        internal static string LICENSE_AGREEMENT_VM_CHECKBOX_TEXT {
+            get {
+                return ResourceManager.GetString("LICENSE_AGREEMENT_VM_CHECKBOX_TEXT", resourceCulture);
+            }
+        }
+        
+        internal static string LICENSE_AGREEMENT_VM_INSTRUCTION {
+            get {
+                return ResourceManager.GetString("LICENSE_AGREEMENT_VM_INSTRUCTION", resourceCulture);
+            }
+        }
+        
+        internal static string LICENSE_AGREEMENT_VM_LABEL {
+            get {
+                return ResourceManager.GetString("LICENSE_AGREEMENT_VM_LABEL", resourceCulture);
+            }
+        }
+        
+        internal static string LICENSE_AGREEMENT_VM_STEPTEXT {
+            get {
+                return ResourceManager.GetString("LICENSE_AGREEMENT_VM_STEPTEXT", resourceCulture);
             }
         }
         
@@ -612,6 +660,30 @@ namespace GALRALIX.CADCAM.Setup.Resources {
             }
         }
         
+        internal static string SOFTWARE_IMPROVEMENT_VM_CHECKBOX_TEXT {
+            get {
+                return ResourceManager.GetString("SOFTWARE_IMPROVEMENT_VM_CHECKBOX_TEXT", resourceCulture);
+            }
+        }
+        
+        internal static string SOFTWARE_IMPROVEMENT_VM_INSTRUCTION {
+            get {
+                return ResourceManager.GetString("SOFTWARE_IMPROVEMENT_VM_INSTRUCTION", resourceCulture);
+            }
+        }
+        
+        internal static string SOFTWARE_IMPROVEMENT_VM_LABEL {
+            get {
+                return ResourceManager.GetString("SOFTWARE_IMPROVEMENT_VM_LABEL", resourceCulture);
+            }
+        }
+        
+        internal static string SOFTWARE_IMPROVEMENT_VM_STEPTEXT {
+            get {
+                return ResourceManager.GetString("SOFTWARE_IMPROVEMENT_VM_STEPTEXT", resourceCulture);
+            }
+        }
+        
         internal static string START_TEXT {
             get {
                 return ResourceManager.GetString("START_TEXT", resourceCulture);
@@ -780,6 +852,24 @@ namespace GALRALIX.CADCAM.Setup.Resources {
             // the consent document and the wizard texts use the same language.
             set {
                 resourceCulture = value;
+            }
+        }
+        
+        internal static string DISCLAIMER_RTF {
+            get {
+                return ResourceManager.GetString("DISCLAIMER_RTF", resourceCulture);
+            }
+        }
+        
+        internal static string EULA_RTF {
+            get {
+                return ResourceManager.GetString("EULA_RTF", resourceCulture);
+            }
+        }
+        
+        internal static string QUALITY_IMPROVEMENT_RTF {
+            get {
+                return ResourceManager.GetString("QUALITY_IMPROVEMENT_RTF", resourceCulture);
             }
         }
         

@@ -10,7 +10,7 @@ using GALRALIX.CADCAM.Setup.Resources;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.CommandWpf;
 using GalaSoft.MvvmLight.Messaging;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 
 namespace GALRALIX.CADCAM.Setup.ViewModels
 {

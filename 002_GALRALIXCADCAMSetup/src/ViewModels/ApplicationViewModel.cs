@@ -6,7 +6,7 @@ using GALRALIX.CADCAM.Setup.Models;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.CommandWpf;
 using GalaSoft.MvvmLight.Messaging;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 
 namespace GALRALIX.CADCAM.Setup.ViewModels
 {

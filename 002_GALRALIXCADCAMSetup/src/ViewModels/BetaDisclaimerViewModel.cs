@@ -7,7 +7,7 @@ using System.Windows;
 using CustomBaRes = GALRALIX.CADCAM.Setup.Resources.CustomBaRes;
 using CustomBaSysRes = GALRALIX.CADCAM.Setup.Resources.CustomBaSysRes;
 using GALRALIX.CADCAM.Setup.Enums;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 
 namespace GALRALIX.CADCAM.Setup.ViewModels
 {

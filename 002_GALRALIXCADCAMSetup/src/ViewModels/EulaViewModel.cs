@@ -6,7 +6,7 @@ using GALRALIX.CADCAM.Setup.Models;
 using System.Windows;
 using CustomBaRes = GALRALIX.CADCAM.Setup.Resources.CustomBaRes;
 using CustomBaSysRes = GALRALIX.CADCAM.Setup.Resources.CustomBaSysRes;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 
 namespace GALRALIX.CADCAM.Setup.ViewModels
 {

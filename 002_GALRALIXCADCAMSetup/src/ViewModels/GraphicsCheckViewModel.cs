@@ -2,7 +2,7 @@ using GALRALIX.CADCAM.Setup.Models;
 using GALRALIX.CADCAM.Setup.Resources;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.CommandWpf;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using System;
 using System.Diagnostics;
 using System.Management;

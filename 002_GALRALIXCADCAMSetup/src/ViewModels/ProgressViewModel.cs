@@ -5,7 +5,7 @@ using GALRALIX.CADCAM.Setup.Resources;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.CommandWpf;
 using GalaSoft.MvvmLight.Messaging;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using Microsoft.Tools.WindowsInstallerXml.Bootstrapper;
 using System;
 using System.ComponentModel;

@@ -5,7 +5,7 @@ using System.Windows.Input;
 using GALRALIX.CADCAM.Setup.Models;
 using CustomBaRes = GALRALIX.CADCAM.Setup.Resources.CustomBaRes;
 using CustomBaSysRes = GALRALIX.CADCAM.Setup.Resources.CustomBaSysRes;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using System.Windows;
 using Microsoft.Win32;
 

@@ -1,4 +1,3 @@
-using GALRALIX.CADCAM.Setup.Configuration;
 using GALRALIX.CADCAM.Setup.Models;
 using System.Collections.Generic;
 

@@ -1,6 +1,6 @@
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.CommandWpf;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using GALRALIX.CADCAM.Setup.Models;
 using GALRALIX.CADCAM.Setup.Resources;
 using System.Windows.Input;

@@ -3,7 +3,7 @@ using GALRALIX.CADCAM.Setup.Resources;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.CommandWpf;
 using GalaSoft.MvvmLight.Messaging;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using System.IO;
 using System.Threading;
 using System.Windows;
