@@ -18,5 +18,14 @@ namespace GALRALIX.CADCAM.Setup.Views
             this.InitializeComponent();
         }
         #endregion // Constructors
+
+        /// <summary>
+        /// Closing the window raises Closing, which reaches the CloseCommand, so the close button
+        /// and the window's own close box take the same path.
+        /// </summary>
+        private void CloseButton_Click(object sender, RoutedEventArgs e)
+        {
+            this.Close();
+        }
     }
 }
