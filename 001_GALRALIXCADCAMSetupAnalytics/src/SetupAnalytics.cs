@@ -248,11 +248,15 @@ namespace GALRALIX.CADCAM.Setup.Analytics
 		}
 
 		/// <summary>
-		/// Appends to the file, and deletes it first only when overwrite is true. If opening fails,
-		/// streamWriter stays null, so Log writes nothing.
+		/// Closes a writer that is still open, then appends to the file, and deletes it first only
+		/// when overwrite is true. If opening fails, streamWriter stays null, so Log writes nothing.
 		/// </summary>
 		private void tryOpenJsonStream(Boolean overwrite)
 		{
+			// close the StreamWriter
+			if (streamWriter != null)
+				Close();
+
 			// build the path to the setup analytics folder
 			String path = Path.Combine(Path.GetTempPath(), SETUPANALYTICSFOLDERNAME);
 

@@ -55,8 +55,10 @@ namespace GALRALIX.CADCAM.Setup.Tests
             Assert.Equal(1602, (int)JObject.Parse(lines[3])["Data"]["ErrorCode"]);
             Assert.Equal(JTokenType.Null, JObject.Parse(lines[4])["Data"].Type);
 
-            // Calls after Close are dropped; opening without overwrite appends.
+            // Calls after Close are dropped; opening without overwrite appends, also when the
+            // stream is opened a second time before Close.
             analytics.Log("Product", "CustomBA", "Dropped");
+            analytics.TryOpenStream();
             analytics.TryOpenStream();
             analytics.Log("Product", "CustomBA", "Appended");
             analytics.Close();
