@@ -45,15 +45,22 @@ namespace GALRALIX.CADCAM.Setup.Tests
             Assert.StartsWith("{\\rtf1", CustomBaSysRes.SETUP_ANALYTICS_RTF);
         }
 
-        [Fact]
-        public void CheckLicenseStatusMapsTheLicenseManagersExitCode()
+        /// <summary>
+        /// Registers the model as it stands before Burn fills it; the caller sets what its job reads.
+        /// </summary>
+        private static BootstrapperApplicationModel registerModel()
         {
-            // The model is taken as it stands before Burn fills it: only SetupLanguage is read.
             var model = (BootstrapperApplicationModel)FormatterServices.GetUninitializedObject(typeof(BootstrapperApplicationModel));
-            model.SetupLanguage = "de-DE";
             ServiceLocator.SetLocatorProvider(() => SimpleIoc.Default);
             SimpleIoc.Default.Reset();
             SimpleIoc.Default.Register(() => model);
+            return model;
+        }
+
+        [Fact]
+        public void CheckLicenseStatusMapsTheLicenseManagersExitCode()
+        {
+            registerModel().SetupLanguage = "de-DE";
 
             string setupFolder = Path.GetDirectoryName(typeof(LicenseCheckModel).Assembly.Location);
             string licenseManager = Path.Combine(setupFolder, "LicenseManager", "LicenseManager.exe");
@@ -76,6 +83,34 @@ namespace GALRALIX.CADCAM.Setup.Tests
             {
                 File.Delete(licenseManager);
                 File.Delete(argsFile);
+                SimpleIoc.Default.Reset();
+            }
+        }
+
+        [Fact]
+        public void ResetFirstTimeSetupDialogDeletesTheProductsUiConfig()
+        {
+            BootstrapperApplicationModel model = registerModel();
+            model.Product = Products.CERECOrtho;
+            model.Company = "Valtara Evvovik";
+            model.DevisionDirectoryName = "CADCAM";
+            model.MajorVersionString = "5";
+            model.MinorVersionString = "0";
+            model.ServicePackVersionString = "1";
+            model.RevisionString = "42";
+            string productFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Valtara Evvovik", "CADCAM", "CEREC OrthoWin10");
+            string config = Path.Combine(productFolder, "5.0.1", "GUI", "config.42.Installation.ui.json");
+            Directory.CreateDirectory(Path.GetDirectoryName(config));
+            File.WriteAllText(config, "{}");
+            try
+            {
+                // With no Burn engine here, the log line that follows the delete throws.
+                Record.Exception(() => new ResultModel().ResetFirstTimeSetupDialog());
+                Assert.False(File.Exists(config));
+            }
+            finally
+            {
+                Directory.Delete(productFolder, true);
                 SimpleIoc.Default.Reset();
             }
         }

@@ -255,7 +255,7 @@ namespace GALRALIX.CADCAM.Setup.Models
                     productFolderName = "CERECWin10";
                     break;
                 case Products.CERECOrtho:
-                    productFolderName = "CERECOrthoWin10";
+                    productFolderName = "CEREC OrthoWin10";
                     break;
                 case Products.Connect:
                     productFolderName = "ConnectWin10";
