@@ -38,12 +38,21 @@ namespace GALRALIX.CADCAM.Setup
 
         #region Sending
         /// <summary>
-        /// Progress is silently dropped until a client has connected.
+        /// Progress is silently dropped until a client has connected, and again once it has
+        /// disconnected.
         /// </summary>
         public void SendExternalProgress(int progress)
         {
             if (pipeWriter != null && clientConnected) {
-                pipeWriter.WriteLine(progress);
+                try {
+                    pipeWriter.WriteLine(progress);
+                }
+                catch (IOException) {
+                    // The reader has gone. Later progress is dropped, and Close only disposes the
+                    // pipe, because flushing the writer on the broken pipe would throw again.
+                    clientConnected = false;
+                    pipeWriter = null;
+                }
             }
         }
         public void Close()
@@ -78,7 +87,7 @@ namespace GALRALIX.CADCAM.Setup
 
             try {
                 this.pipeServerStream = new NamedPipeServerStream("CadcamSetupProgress", PipeDirection.Out, 1,
-                    PipeTransmissionMode.Message, PipeOptions.WriteThrough, 1024, 1024, pipeSecurity);
+                    PipeTransmissionMode.Message, PipeOptions.WriteThrough | PipeOptions.Asynchronous, 1024, 1024, pipeSecurity);
 
                 await pipeServerStream.WaitForConnectionAsync();
 

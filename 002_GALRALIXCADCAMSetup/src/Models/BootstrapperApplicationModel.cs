@@ -568,21 +568,21 @@ namespace GALRALIX.CADCAM.Setup.Models
                 {
                     var versionList = ApplicationVersionString.Split('.');
                     int value;
-                    // A part that is not numeric leaves its string empty. The parsed int itself is
-                    // never used.
+                    // A part that is missing or not numeric leaves its string empty. The parsed int
+                    // itself is never used.
                     if (Int32.TryParse(versionList[0], out value))
                     {
                         MajorVersionString = versionList[0];
                     }
-                    if (Int32.TryParse(versionList[1], out value))
+                    if (versionList.Length > 1 && Int32.TryParse(versionList[1], out value))
                     {
                         MinorVersionString = versionList[1];
                     }
-                    if (Int32.TryParse(versionList[2], out value))
+                    if (versionList.Length > 2 && Int32.TryParse(versionList[2], out value))
                     {
                         ServicePackVersionString = versionList[2];
                     }
-                    if (Int32.TryParse(versionList[3], out value))
+                    if (versionList.Length > 3 && Int32.TryParse(versionList[3], out value))
                     {
                         RevisionString = versionList[3];
                     }
@@ -805,8 +805,8 @@ namespace GALRALIX.CADCAM.Setup.Models
                                     InstallPath = (string)productKey.GetValue("ApplicationLocation");
                                     // With the division folder in the path, the root is two levels
                                     // up: "C:\P\Company\Div\App" gives "C:\P\Company". Without it,
-                                    // the root is one level up.
-                                    if (InstallPath.Contains(DevisionDirectoryName))
+                                    // or with no division folder name, the root is one level up.
+                                    if (!string.IsNullOrEmpty(DevisionDirectoryName) && InstallPath.Contains(DevisionDirectoryName))
                                     {
                                         DirectoryInfo di = new DirectoryInfo(InstallPath);
                                         DirectoryInfo parent = di.Parent.Parent;

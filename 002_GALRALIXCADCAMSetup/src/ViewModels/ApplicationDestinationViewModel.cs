@@ -449,13 +449,20 @@ namespace GALRALIX.CADCAM.Setup.ViewModels
 
         /// <summary>
         /// Stops after the first entry instead of listing the whole folder. It throws if the path
-        /// does not exist or cannot be read.
+        /// does not exist; a folder that cannot be listed counts as not empty.
         /// </summary>
         private bool IsDirectoryEmpty(string path)
         {
-            using (IEnumerator<string> enumerator = Directory.EnumerateFileSystemEntries(path).GetEnumerator())
+            try
             {
-                return !enumerator.MoveNext();
+                using (IEnumerator<string> enumerator = Directory.EnumerateFileSystemEntries(path).GetEnumerator())
+                {
+                    return !enumerator.MoveNext();
+                }
+            }
+            catch (UnauthorizedAccessException)
+            {
+                return false;
             }
         }
 

@@ -551,17 +551,27 @@ namespace GALRALIX.CADCAM.Setup.ViewModels
                     baModel.ErrorText = String.Format("{0}, Code: 0x{1:x8}", e.ErrorMessage, e.ErrorCode);
                     baModel.LogMessage("ErrorText = " + baModel.ErrorText);
 
-                    //Transition to SetupAnalyticsView when the customer has not opted into analytics
-                    if (!baModel.Analytics.ParticipateAnalytics)
+                    // As in onApplyComplete, only a full UI moves to another page. Passive, silent
+                    // and embedded runs end the engine with the error code as the exit code.
+                    switch (baModel.BaCommand.Display)
                     {
-                        baModel.LogMessage(LogLevel.Debug, "Message: NextPage SetupAnalyticsView");
-                        Messenger.Default.Send(new NotificationMessage<ViewModelBase>(new SetupAnalyticsViewModel(), "nextPage"));
-                    }
-                    else
-                    {
-                        //Transition to ErrorView when the customer has opted into analytics
-                        baModel.LogMessage(LogLevel.Debug, "Message: NextPage ErrorView");
-                        Messenger.Default.Send(new NotificationMessage<ViewModelBase>(new ErrorViewModel(), "nextPage"));
+                        case Display.Full:
+                            //Transition to SetupAnalyticsView when the customer has not opted into analytics
+                            if (!baModel.Analytics.ParticipateAnalytics)
+                            {
+                                baModel.LogMessage(LogLevel.Debug, "Message: NextPage SetupAnalyticsView");
+                                Messenger.Default.Send(new NotificationMessage<ViewModelBase>(new SetupAnalyticsViewModel(), "nextPage"));
+                            }
+                            else
+                            {
+                                //Transition to ErrorView when the customer has opted into analytics
+                                baModel.LogMessage(LogLevel.Debug, "Message: NextPage ErrorView");
+                                Messenger.Default.Send(new NotificationMessage<ViewModelBase>(new ErrorViewModel(), "nextPage"));
+                            }
+                            break;
+                        default:
+                            baModel.BaEngine.Quit(baModel.FinalResult);
+                            break;
                     }
 
                 }

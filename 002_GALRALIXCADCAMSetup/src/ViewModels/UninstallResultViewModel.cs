@@ -4,6 +4,7 @@ using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.CommandWpf;
 using GalaSoft.MvvmLight.Messaging;
 using CommonServiceLocator;
+using System;
 using System.IO;
 using System.Threading;
 using System.Windows;
@@ -196,10 +197,11 @@ namespace GALRALIX.CADCAM.Setup.ViewModels
                     }
                 }
             }
-            catch (IOException)
+            catch (Exception ex) when (ex is IOException || ex is UnauthorizedAccessException)
             {
-                // An IOException usually means a file is still held open, so one more attempt is
-                // made after a short pause instead of failing the page.
+                // An IOException usually means a file is still held open, and access can be denied
+                // on a read-only file, so one more attempt is made after a short pause instead of
+                // failing the page.
                 baModel.LogMessage("Retrying to delete log folder!");
                 Thread.Sleep(10);
                 DirectoryInfo logsDir = new DirectoryInfo(Path.Combine(baModel.InstallPath, "Logs"));
@@ -231,7 +233,7 @@ namespace GALRALIX.CADCAM.Setup.ViewModels
                         binDir.Delete(true);
                     }
                 }
-                catch (IOException)
+                catch (Exception ex) when (ex is IOException || ex is UnauthorizedAccessException)
                 {
                     baModel.LogMessage("Retrying to delete bin folder!");
                     Thread.Sleep(10);
@@ -262,7 +264,7 @@ namespace GALRALIX.CADCAM.Setup.ViewModels
                         tlib64BioDir.Delete(true);
                     }
                 }
-                catch (IOException)
+                catch (Exception ex) when (ex is IOException || ex is UnauthorizedAccessException)
                 {
                     baModel.LogMessage("Retrying to delete TLibBio folder!");
                     Thread.Sleep(10);
@@ -297,7 +299,7 @@ namespace GALRALIX.CADCAM.Setup.ViewModels
                     }
                 }
             }
-            catch (IOException)
+            catch (Exception ex) when (ex is IOException || ex is UnauthorizedAccessException)
             {
                 baModel.LogMessage("Retrying to delete installpath folder!");
                 Thread.Sleep(10);
@@ -331,7 +333,7 @@ namespace GALRALIX.CADCAM.Setup.ViewModels
                     }
                 }
             }
-            catch (IOException)
+            catch (Exception ex) when (ex is IOException || ex is UnauthorizedAccessException)
             {
                 baModel.LogMessage("Retrying to delete rootpath folder!");
                 Thread.Sleep(10);
