@@ -14,12 +14,21 @@ namespace GALRALIX.CADCAM.Setup
     {
         #region Attached Properties
 
+        /// <summary>
+        /// Set while an edit is written back, so that the changed callback keeps the document.
+        /// </summary>
+        private static bool writingBack;
+
         public static DependencyProperty DocumentRtfProperty = DependencyProperty.RegisterAttached("DocumentRtf",
             typeof(String), typeof(RichTextBoxHelper), new FrameworkPropertyMetadata
             {
                 BindsTwoWayByDefault = true,
                 PropertyChangedCallback = (richTextBoxObject, e) =>
                 {
+                    if (writingBack) {
+                        return;
+                    }
+
                     // Assumes the target is a RichTextBox. Any other element throws
                     // InvalidCastException.
                     RichTextBox richTextBox = (RichTextBox)richTextBoxObject;
@@ -44,9 +53,15 @@ namespace GALRALIX.CADCAM.Setup
                         if (richTextBox.Document == doc) {
                             MemoryStream buffer = new MemoryStream();
                             range.Save(buffer, DataFormats.Rtf);
-                            // Writing back raises the changed callback again, which rebuilds the
-                            // document from the saved RTF.
-                            SetDocumentRtf(richTextBox, Encoding.UTF8.GetString(buffer.ToArray()));
+                            // Writing back raises the changed callback again, which then leaves the
+                            // edited document, its caret and its undo history in place.
+                            writingBack = true;
+                            try {
+                                SetDocumentRtf(richTextBox, Encoding.UTF8.GetString(buffer.ToArray()));
+                            }
+                            finally {
+                                writingBack = false;
+                            }
                         }
                     };
                 }

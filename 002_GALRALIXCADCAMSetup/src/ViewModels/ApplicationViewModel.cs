@@ -72,8 +72,8 @@ namespace GALRALIX.CADCAM.Setup.ViewModels
         #region Private Members
         private void updateResources()
         {
-            // Only the close caption is reloaded here; NextText keeps the value it cached earlier,
-            // in the old language.
+            // Both cached captions are reloaded here, in the new language.
+            NextText = GALRALIX.CADCAM.Setup.Resources.CustomBaRes.NEXT_TEXT;
             CloseText = GALRALIX.CADCAM.Setup.Resources.CustomBaRes.CLOSE_TEXT;
         }
         private void showClose()
@@ -209,7 +209,7 @@ namespace GALRALIX.CADCAM.Setup.ViewModels
         {
             get
             {
-                // Loaded lazily like NextText, and replaced later only by updateResources.
+                // Loaded lazily like NextText, and both are replaced later by updateResources.
                 if (string.IsNullOrEmpty(closeText))
                 {
                     closeText = GALRALIX.CADCAM.Setup.Resources.CustomBaRes.CLOSE_TEXT;

@@ -41,7 +41,8 @@ namespace GALRALIX.CADCAM.Setup.ViewModels
             baModel = ServiceLocator.Current.GetInstance<BootstrapperApplicationModel>();
 
             // A cancellation shows its own message and leaves collectLogs false. A failure shows
-            // the final result code in the text and turns on log collection.
+            // the final result code in the text, turns on log collection and shows the ticked
+            // checkbox with its instruction, so the user can opt out.
             if (baModel.Cancelled)
             {
                 baModel.LogMessage(LogLevel.Standard, "Setup was cancelled by user.");
@@ -52,9 +53,10 @@ namespace GALRALIX.CADCAM.Setup.ViewModels
             {
                 collectLogs = true;
                 ErrorText = String.Format(CustomBaRes.ERROR_VM_ERRORTEXT, baModel.FinalResult);
-                // The instruction text is set here, but its visibility changes only when the
-                // checkbox command runs.
+                // Later the checkbox command keeps the instruction's visibility in step.
                 ErrorInstruction = CustomBaRes.ERROR_VM_ERRORINSTRUCTION;
+                CheckboxVisibility = Visibility.Visible;
+                ErrorInstructionVisibility = Visibility.Visible;
             }
         }
         

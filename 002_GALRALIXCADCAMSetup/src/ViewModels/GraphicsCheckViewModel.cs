@@ -208,13 +208,17 @@ namespace GALRALIX.CADCAM.Setup.ViewModels
         {
             // WMI query on the video controllers. With several adapters, the loop keeps the values
             // of the last one listed. With none, both fields stay empty strings.
-            ManagementObjectSearcher mos = new ManagementObjectSearcher("SELECT name, driverVersion FROM Win32_VideoController");
-            foreach (ManagementObject mo in mos.Get())
+            using (ManagementObjectSearcher mos = new ManagementObjectSearcher("SELECT name, driverVersion FROM Win32_VideoController"))
+            using (ManagementObjectCollection adapters = mos.Get())
             {
-                // The casts give null when WMI reports no value, and the format calls then insert
-                // empty text.
-                gpuName = (string)mo["name"];
-                gpuDriverVersion = (string)mo["driverVersion"];
+                foreach (ManagementObject mo in adapters)
+                {
+                    // The casts give null when WMI reports no value, and the format calls then
+                    // insert empty text.
+                    gpuName = (string)mo["name"];
+                    gpuDriverVersion = (string)mo["driverVersion"];
+                    mo.Dispose();
+                }
             }
         }
         private void openDriverPage()

@@ -72,7 +72,7 @@ namespace GALRALIX.CADCAM.Setup.ViewModels
             Regions.Add(new ApplicationRegionModel("CIV", "384", "Côte d'Ivoire", "Côte d'Ivoire", "Côte d'Ivoire", "Côte d’Ivoire", "Côte d'Ivoire", "Costa d'Avorio"));
             Regions.Add(new ApplicationRegionModel("CMR", "120", "Cameroon", "Cameroon", "Kamerun", "Cameroun", "Camerún", "Camerun"));
             Regions.Add(new ApplicationRegionModel("COD", "180", "Congo (DRC)", "Congo (DRC)", "Kongo, Demokratische Republik", "Congo (République Démocratique du)", "Congo (RDC)", "Repubblica democratica del Congo"));
-            Regions.Add(new ApplicationRegionModel("COG", "178", "Congo", "Congo", "Kongo", "Congo", "República Democrática del Congo", "Congo"));
+            Regions.Add(new ApplicationRegionModel("COG", "178", "Congo", "Congo", "Kongo", "Congo", "Congo", "Congo"));
             Regions.Add(new ApplicationRegionModel("COK", "184", "Cook Islands", "Cook Islands", "Cookinseln", "Cook (Îles)", "Islas Cook", "Isole Cook"));
             Regions.Add(new ApplicationRegionModel("COL", "170", "Colombia", "Colombia", "Kolumbien", "Colombie", "Colombia", "Colombia"));
             Regions.Add(new ApplicationRegionModel("COM", "174", "Comoros", "Comoros", "Komoren", "Comores", "Comoras", "Comore"));

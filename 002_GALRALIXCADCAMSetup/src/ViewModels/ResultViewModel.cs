@@ -5,6 +5,7 @@ using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.CommandWpf;
 using GalaSoft.MvvmLight.Messaging;
 using CommonServiceLocator;
+using Microsoft.Tools.WindowsInstallerXml.Bootstrapper;
 using System;
 using System.Diagnostics;
 using System.IO;
@@ -70,7 +71,7 @@ namespace GALRALIX.CADCAM.Setup.ViewModels
                 this.NewsletterVisibility = Visibility.Hidden;
                 this.ResultText = CustomBaRes.RESULT_VM_RESTART_RESULTTEXT;
                 // launchRequested is left as initialized (true) here, but it is not checked for
-                // reboots.
+                // reboots; IsChecked decides the restart.
                 this.CheckboxText = CustomBaRes.RESULT_VM_RESTART_CHECKBOXTEXT;
                 this.IsChecked = true;
                 this.StepText = CustomBaRes.RESULT_VM_RESTART_STEPTEXT;
@@ -343,10 +344,11 @@ namespace GALRALIX.CADCAM.Setup.ViewModels
 
         /// <summary>
         /// With a reboot pending the button always reads restart and launchRequested is never
-        /// changed; only the step text says whether the restart was declined.
+        /// changed; IsChecked and the step text say whether the restart was declined.
         /// </summary>
         void handleCheckboxCommand(bool isChecked)
         {
+            this.IsChecked = isChecked;
             if (isChecked)
             {
                 if (this.baModel.IsRebootNeeded)
@@ -379,11 +381,16 @@ namespace GALRALIX.CADCAM.Setup.ViewModels
 
         /// <summary>
         /// Order matters: the launch is attempted before the log collector runs and before "close"
-        /// is sent, which ends the wizard.
+        /// is sent, which ends the wizard. With a reboot pending nothing is launched; a ticked
+        /// checkbox asks Burn to restart when the engine shuts down after "close".
         /// </summary>
         void closeSetup()
         {
-            if (this.launchRequested) startCadcamSoftware();
+            if (this.baModel.IsRebootNeeded)
+            {
+                if (this.IsChecked) this.baModel.BA.Shutdown += (sender, e) => e.Result = Result.Restart;
+            }
+            else if (this.launchRequested) startCadcamSoftware();
             // Compared with == true so that a nullable flag counts as opting out when it is null.
             if (this.baModel.Analytics.ParticipateAnalytics == true)
             {
