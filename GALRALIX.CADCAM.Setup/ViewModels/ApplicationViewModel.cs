@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Windows;
 using System.Windows.Input;
 using GALRALIX.CADCAM.Setup.Models;
+using GALRALIX.CADCAM.Setup.Resources;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.CommandWpf;
 using GalaSoft.MvvmLight.Messaging;
@@ -73,8 +74,8 @@ namespace GALRALIX.CADCAM.Setup.ViewModels
         private void updateResources()
         {
             // Both cached captions are reloaded here, in the new language.
-            NextText = GALRALIX.CADCAM.Setup.Resources.CustomBaRes.NEXT_TEXT;
-            CloseText = GALRALIX.CADCAM.Setup.Resources.CustomBaRes.CLOSE_TEXT;
+            NextText = CustomBaRes.NEXT_TEXT;
+            CloseText = CustomBaRes.CLOSE_TEXT;
         }
         private void showClose()
         {
@@ -97,7 +98,7 @@ namespace GALRALIX.CADCAM.Setup.ViewModels
             }
             // The close request goes out on the default messenger as "close"; some other receiver
             // has to act on it, because this method does not close the window itself.
-            GalaSoft.MvvmLight.Messaging.Messenger.Default.Send<NotificationMessage>(new NotificationMessage("close"));
+            Messenger.Default.Send<NotificationMessage>(new NotificationMessage("close"));
         }
 
         /// <summary>
@@ -192,7 +193,7 @@ namespace GALRALIX.CADCAM.Setup.ViewModels
                 // text is null or empty.
                 if (string.IsNullOrEmpty(nextText))
                 {
-                    nextText = GALRALIX.CADCAM.Setup.Resources.CustomBaRes.NEXT_TEXT;
+                    nextText = CustomBaRes.NEXT_TEXT;
                 }
                 return nextText;
             }
@@ -212,7 +213,7 @@ namespace GALRALIX.CADCAM.Setup.ViewModels
                 // Loaded lazily like NextText, and both are replaced later by updateResources.
                 if (string.IsNullOrEmpty(closeText))
                 {
-                    closeText = GALRALIX.CADCAM.Setup.Resources.CustomBaRes.CLOSE_TEXT;
+                    closeText = CustomBaRes.CLOSE_TEXT;
                 }
                 return closeText;
             }

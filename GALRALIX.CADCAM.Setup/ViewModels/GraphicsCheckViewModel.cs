@@ -2,6 +2,7 @@ using GALRALIX.CADCAM.Setup.Models;
 using GALRALIX.CADCAM.Setup.Resources;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.CommandWpf;
+using GalaSoft.MvvmLight.Messaging;
 using CommonServiceLocator;
 using System;
 using System.Diagnostics;
@@ -239,11 +240,11 @@ namespace GALRALIX.CADCAM.Setup.ViewModels
             // A reinstall skips choosing the install folder and goes straight to progress.
             if (this.baModel.IsReinstall)
             {
-                GalaSoft.MvvmLight.Messaging.Messenger.Default.Send(new GalaSoft.MvvmLight.Messaging.NotificationMessage<GalaSoft.MvvmLight.ViewModelBase>(new ProgressViewModel(), "nextPage"));
+                Messenger.Default.Send(new NotificationMessage<ViewModelBase>(new ProgressViewModel(), "nextPage"));
             }
             else
             {
-                GalaSoft.MvvmLight.Messaging.Messenger.Default.Send(new GalaSoft.MvvmLight.Messaging.NotificationMessage<GalaSoft.MvvmLight.ViewModelBase>(new ApplicationDestinationViewModel(), "nextPage"));
+                Messenger.Default.Send(new NotificationMessage<ViewModelBase>(new ApplicationDestinationViewModel(), "nextPage"));
             }
         }
 

@@ -49,14 +49,14 @@ namespace GALRALIX.CADCAM.Setup.ViewModels
             // empty, which makes openNewsletterUrl do nothing.
             switch (this.baModel.Product)
             {
-                case GALRALIX.CADCAM.Setup.Enums.Products.CEREC:
-                case GALRALIX.CADCAM.Setup.Enums.Products.Connect:
+                case Products.CEREC:
+                case Products.Connect:
                     this.NewsletterVisibility = Visibility.Visible;
                     this.UrlText = CustomBaRes.NEWSLETTER_URL_CEREC;
                     break;
 
-                case GALRALIX.CADCAM.Setup.Enums.Products.inLab:
-                case GALRALIX.CADCAM.Setup.Enums.Products.inLabCAM:
+                case Products.inLab:
+                case Products.inLabCAM:
                     this.NewsletterVisibility = Visibility.Visible;
                     this.MyInLabVisibility = Visibility.Visible;
                     this.UrlText = CustomBaRes.NEWSLETTER_URL_INLAB;
@@ -409,20 +409,20 @@ namespace GALRALIX.CADCAM.Setup.ViewModels
             string softwareexe = String.Empty;
             switch (this.baModel.Product)
             {
-                case GALRALIX.CADCAM.Setup.Enums.Products.CEREC:
+                case Products.CEREC:
                     softwareexe = Path.Combine(this.baModel.InstallPath, "Bin", "CERECSW.exe");
                     break;
-                case GALRALIX.CADCAM.Setup.Enums.Products.CERECOrtho:
+                case Products.CERECOrtho:
                     softwareexe = Path.Combine(this.baModel.InstallPath, "Bin", "CERECOrthoSW.exe");
                     break;
-                case GALRALIX.CADCAM.Setup.Enums.Products.inLab:
+                case Products.inLab:
                     softwareexe = Path.Combine(this.baModel.InstallPath, "Bin", "inLabSW.exe");
                     break;
-                case GALRALIX.CADCAM.Setup.Enums.Products.inLabCAM:
+                case Products.inLabCAM:
                     softwareexe = Path.Combine(this.baModel.InstallPath, "Bin", "inLabCAMSW.exe");
                     break;
 
-                case GALRALIX.CADCAM.Setup.Enums.Products.Connect:
+                case Products.Connect:
                     softwareexe = Path.Combine(this.baModel.InstallPath, "Bin", "ConnectSW.exe");
                     break;
             }

@@ -4,10 +4,12 @@ using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.CommandWpf;
 using GalaSoft.MvvmLight.Messaging;
 using CommonServiceLocator;
+using Microsoft.Tools.WindowsInstallerXml.Bootstrapper;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
+using System.Diagnostics;
 using System.Threading;
 using System.Windows;
 using System.Windows.Input;
@@ -213,7 +215,7 @@ namespace GALRALIX.CADCAM.Setup.ViewModels
         private void getRunningApplications()
         {
             OpenApplications.Clear();
-            foreach (System.Diagnostics.Process pList in System.Diagnostics.Process.GetProcesses())
+            foreach (Process pList in Process.GetProcesses())
             {
                 // Matching is by case-insensitive substring, so any process whose name contains
                 // cerec is listed unless it also contains materialpack or update, which lets those
@@ -275,7 +277,7 @@ namespace GALRALIX.CADCAM.Setup.ViewModels
 
             // These filters must stay identical to the ones in getRunningApplications, or the
             // first list and the recheck will disagree.
-            foreach (System.Diagnostics.Process pList in System.Diagnostics.Process.GetProcesses())
+            foreach (Process pList in Process.GetProcesses())
             {
                 if (pList.ProcessName.ToLower().Contains("cerec") && !pList.ProcessName.ToLower().Contains("materialpack") && !pList.ProcessName.ToLower().Contains("update"))
                 {
@@ -350,7 +352,7 @@ namespace GALRALIX.CADCAM.Setup.ViewModels
 
             // An uninstall goes to the log settings page and skips the account-type and GPU
             // checks, which only apply to installs.
-            if (baModel.BaCommand.Action == Microsoft.Tools.WindowsInstallerXml.Bootstrapper.LaunchAction.Uninstall)
+            if (baModel.BaCommand.Action == LaunchAction.Uninstall)
             {
                 MessengerInstance.Send(new NotificationMessage<ViewModelBase>(new UninstallSettingsViewModel(), "nextPage"));
             }

@@ -4,6 +4,7 @@ using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.CommandWpf;
 using GalaSoft.MvvmLight.Messaging;
 using CommonServiceLocator;
+using Microsoft.Tools.WindowsInstallerXml.Bootstrapper;
 using System;
 using System.Collections.ObjectModel;
 using System.Diagnostics;
@@ -351,7 +352,7 @@ namespace GALRALIX.CADCAM.Setup.ViewModels
         /// </summary>
         void nextPage()
         {
-            if (this.baModel.BaCommand.Action == Microsoft.Tools.WindowsInstallerXml.Bootstrapper.LaunchAction.Uninstall)
+            if (this.baModel.BaCommand.Action == LaunchAction.Uninstall)
             {
                 if (baModel.ApplicationRunning)
                 {
