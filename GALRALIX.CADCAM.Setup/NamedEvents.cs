@@ -13,14 +13,14 @@ namespace GALRALIX.CADCAM.Setup
         /// <returns>EventWaitHandle.</returns>
         public static EventWaitHandle OpenOrCreate(string name, bool initialState, EventResetMode mode)
         {
-            EventWaitHandle progressEventHandle = null;
+            EventWaitHandle eventHandle = null;
             try {
-                progressEventHandle = EventWaitHandle.OpenExisting(name);
+                eventHandle = EventWaitHandle.OpenExisting(name);
             } catch (WaitHandleCannotBeOpenedException) {
-                progressEventHandle = new EventWaitHandle(initialState, mode, name);
+                eventHandle = new EventWaitHandle(initialState, mode, name);
             }
 
-            return progressEventHandle;
+            return eventHandle;
         }
 
         /// <summary>
@@ -34,19 +34,19 @@ namespace GALRALIX.CADCAM.Setup
         {
             // Retries every 50 ms. With timeout 3000 that is up to 61 attempts, about 3 seconds. A
             // negative timeout returns null without trying.
-            EventWaitHandle progressEventHandle = null;
-            int progress = 0;
+            EventWaitHandle eventHandle = null;
+            int waited = 0;
 
-            while (progressEventHandle == null && progress <= timeout) {
+            while (eventHandle == null && waited <= timeout) {
                 try {
-                    progressEventHandle = EventWaitHandle.OpenExisting(name);
+                    eventHandle = EventWaitHandle.OpenExisting(name);
                 } catch (WaitHandleCannotBeOpenedException) {
-                    progress += 50;
+                    waited += 50;
                     Thread.Sleep(50);
                 }
             }
 
-            return progressEventHandle;
+            return eventHandle;
         }
     }
 }

@@ -46,7 +46,7 @@ namespace GALRALIX.CADCAM.Setup
 
                     // When the document changes update the source
                     // of the DocumentRtf property.
-                    range.Changed += (obj2, e2) =>
+                    range.Changed += (sender, args) =>
                     {
                         // Edits are written back only while this document is still shown. A newer
                         // value replaces the document, and the old handler then does nothing.

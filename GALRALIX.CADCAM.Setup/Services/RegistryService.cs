@@ -15,16 +15,16 @@ namespace GALRALIX.CADCAM.Setup.Services
     {
       try
       {
-        ManagementObjectSearcher query1 = new ManagementObjectSearcher("SELECT * FROM Win32_ComputerSystem");
+        ManagementObjectSearcher computerSystemQuery = new ManagementObjectSearcher("SELECT * FROM Win32_ComputerSystem");
         // Any computer-system entry with a different manufacturer ends the method before anything
         // is written.
-        foreach (ManagementBaseObject item in query1.Get())
+        foreach (ManagementBaseObject item in computerSystemQuery.Get())
         {
           if (!((ManagementObject)item)["Manufacturer"].ToString().Equals("Evvovik Dental Systems GmbH"))
             return;
         }
-        ManagementObjectSearcher query2 = new ManagementObjectSearcher("SELECT * FROM Win32_Volume");
-        ManagementObjectCollection driveInfoList = query2.Get();
+        ManagementObjectSearcher volumeQuery = new ManagementObjectSearcher("SELECT * FROM Win32_Volume");
+        ManagementObjectCollection driveInfoList = volumeQuery.Get();
         string dataDriveLetter = string.Empty;
         bool found = false;
         // The first volume that qualifies wins, since the loop stops once found is set.

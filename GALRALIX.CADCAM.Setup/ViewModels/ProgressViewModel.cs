@@ -277,7 +277,7 @@ namespace GALRALIX.CADCAM.Setup.ViewModels
             }
         }
 
-        private void onExecutePackageBegin(object sende, ExecutePackageBeginEventArgs e)
+        private void onExecutePackageBegin(object sender, ExecutePackageBeginEventArgs e)
         {
             lock (this)
             {

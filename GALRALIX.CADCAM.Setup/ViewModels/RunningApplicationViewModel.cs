@@ -215,26 +215,26 @@ namespace GALRALIX.CADCAM.Setup.ViewModels
         private void getRunningApplications()
         {
             OpenApplications.Clear();
-            foreach (Process pList in Process.GetProcesses())
+            foreach (Process process in Process.GetProcesses())
             {
                 // Matching is by case-insensitive substring, so any process whose name contains
                 // cerec is listed unless it also contains materialpack or update, which lets those
                 // helper processes keep running.
-                if (pList.ProcessName.ToLower().Contains("cerec") && !pList.ProcessName.ToLower().Contains("materialpack") && !pList.ProcessName.ToLower().Contains("update"))
+                if (process.ProcessName.ToLower().Contains("cerec") && !process.ProcessName.ToLower().Contains("materialpack") && !process.ProcessName.ToLower().Contains("update"))
                 {
-                    OpenApplications.Add(pList.ProcessName);
+                    OpenApplications.Add(process.ProcessName);
                 }
 
                 // A process that matches more than one rule, such as cerec and inlab together, is
                 // added once for each rule it matches.
-                if (pList.ProcessName.ToLower().Contains("connectwin10") || pList.ProcessName.ToLower().Contains("connectsw"))
+                if (process.ProcessName.ToLower().Contains("connectwin10") || process.ProcessName.ToLower().Contains("connectsw"))
                 {
-                    OpenApplications.Add(pList.ProcessName);
+                    OpenApplications.Add(process.ProcessName);
                 }
 
-                if (pList.ProcessName.ToLower().Contains("inlab") && !pList.ProcessName.ToLower().Contains("materialpack"))
+                if (process.ProcessName.ToLower().Contains("inlab") && !process.ProcessName.ToLower().Contains("materialpack"))
                 {
-                    OpenApplications.Add(pList.ProcessName);
+                    OpenApplications.Add(process.ProcessName);
                 }
             }
         }
@@ -277,27 +277,27 @@ namespace GALRALIX.CADCAM.Setup.ViewModels
 
             // These filters must stay identical to the ones in getRunningApplications, or the
             // first list and the recheck will disagree.
-            foreach (Process pList in Process.GetProcesses())
+            foreach (Process process in Process.GetProcesses())
             {
-                if (pList.ProcessName.ToLower().Contains("cerec") && !pList.ProcessName.ToLower().Contains("materialpack") && !pList.ProcessName.ToLower().Contains("update"))
+                if (process.ProcessName.ToLower().Contains("cerec") && !process.ProcessName.ToLower().Contains("materialpack") && !process.ProcessName.ToLower().Contains("update"))
                 {
                     appRunning = true;
                     // appNames is filled on the worker thread and copied into OpenApplications
                     // only in onCheckDone, because an ObservableCollection bound to the UI must
                     // not be changed off the UI thread.
-                    appNames.Add(pList.ProcessName);
+                    appNames.Add(process.ProcessName);
                 }
 
-                if (pList.ProcessName.ToLower().Contains("connectwin10") || pList.ProcessName.ToLower().Contains("connectsw"))
+                if (process.ProcessName.ToLower().Contains("connectwin10") || process.ProcessName.ToLower().Contains("connectsw"))
                 {
                     appRunning = true;
-                    appNames.Add(pList.ProcessName);
+                    appNames.Add(process.ProcessName);
                 }
 
-                if (pList.ProcessName.ToLower().Contains("inlab") && !pList.ProcessName.ToLower().Contains("materialpack"))
+                if (process.ProcessName.ToLower().Contains("inlab") && !process.ProcessName.ToLower().Contains("materialpack"))
                 {
                     appRunning = true;
-                    appNames.Add(pList.ProcessName);
+                    appNames.Add(process.ProcessName);
                 }
             }
         }
