@@ -152,7 +152,6 @@ namespace GALRALIX.CADCAM.Setup.Analytics
 				// too.
 				if (file.Exists == true)
 				{
-					Process thisProgram = Process.GetCurrentProcess();
 					ProcessStartInfo startinfo = new ProcessStartInfo();
 
 					startinfo.FileName = path;

@@ -104,9 +104,8 @@ namespace GALRALIX.CADCAM.Setup
             // get the product set up
             model.Product = Enums.Products.unknown;
 
-            // These checks are not exclusive, and the last match wins. "inLab CAM SW" also
-            // contains "inLab SW"? No: it doesn't, but "CEREC Ortho SW" does not contain "CEREC
-            // SW" either, so the order only matters for names that match several tags.
+            // These checks are not exclusive, so for a name that holds several tags the last
+            // match wins.
             if (!string.IsNullOrEmpty(model.BundleDisplayName))
             {
                 if (model.BundleDisplayName.Contains("CEREC SW"))
@@ -175,7 +174,6 @@ namespace GALRALIX.CADCAM.Setup
                 // we need to listen to this message globally so just store a reference in here so it doesn't get GCd
                 Messenger.Default.Register<NotificationMessage>(this, this.HandleMessage);
 
-                command = model.BaCommand;
                 if (Display.Passive == command.Display)
                 {
                     applicationViewModel.CurrentPageViewModel = new ProgressViewModel();

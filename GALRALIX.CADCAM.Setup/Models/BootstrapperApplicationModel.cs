@@ -645,8 +645,7 @@ namespace GALRALIX.CADCAM.Setup.Models
             // without a known AC type.
             try
             {
-                uint actype = 0;
-                actype = GetACTypeAPI();
+                uint actype = GetACTypeAPI();
                 // The native codes 1 to 13 map to the enum members in order. Any other code leaves
                 // ACType unchanged and logs nothing.
                 switch (actype)

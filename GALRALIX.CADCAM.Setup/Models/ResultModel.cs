@@ -271,7 +271,8 @@ namespace GALRALIX.CADCAM.Setup.Models
             if (string.IsNullOrWhiteSpace(productFolderName))
             {
                 // No productFolderName so we stop here
-                return;            }
+                return;
+            }
 
             string versionFolderName = $"{baModel.MajorVersionString}.{baModel.MinorVersionString}.{baModel.ServicePackVersionString}";
 

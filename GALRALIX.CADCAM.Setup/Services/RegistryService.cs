@@ -20,7 +20,7 @@ namespace GALRALIX.CADCAM.Setup.Services
         // is written.
         foreach (ManagementBaseObject item in computerSystemQuery.Get())
         {
-          if (!((ManagementObject)item)["Manufacturer"].ToString().Equals("Evvovik Dental Systems GmbH"))
+          if (!item["Manufacturer"].ToString().Equals("Evvovik Dental Systems GmbH"))
             return;
         }
         ManagementObjectSearcher volumeQuery = new ManagementObjectSearcher("SELECT * FROM Win32_Volume");
@@ -86,10 +86,8 @@ namespace GALRALIX.CADCAM.Setup.Services
           {
             if (key != null)
             {
-              string value1 = Path.Combine(dataDriveLetter, "Data");
-              key.SetValue("Data", value1, RegistryValueKind.String);
-              string value2 = Path.Combine(dataDriveLetter, "CAMdata");
-              key.SetValue("CAMData", value2, RegistryValueKind.String);
+              key.SetValue("Data", Path.Combine(dataDriveLetter, "Data"), RegistryValueKind.String);
+              key.SetValue("CAMData", Path.Combine(dataDriveLetter, "CAMdata"), RegistryValueKind.String);
             }
           }
         }
@@ -103,8 +101,7 @@ namespace GALRALIX.CADCAM.Setup.Services
           {
             if (key != null)
             {
-              string value = Path.Combine(dataDriveLetter, "Data");
-              key.SetValue("Data", value, RegistryValueKind.String);
+              key.SetValue("Data", Path.Combine(dataDriveLetter, "Data"), RegistryValueKind.String);
             }
           }
         }
@@ -116,8 +113,7 @@ namespace GALRALIX.CADCAM.Setup.Services
           {
             if (key != null)
             {
-              string value = Path.Combine(dataDriveLetter, "CAMdata");
-              key.SetValue("CAMData", value, RegistryValueKind.String);
+              key.SetValue("CAMData", Path.Combine(dataDriveLetter, "CAMdata"), RegistryValueKind.String);
             }
           }
         }
@@ -129,10 +125,8 @@ namespace GALRALIX.CADCAM.Setup.Services
           {
             if (key != null)
             {
-              string value1 = Path.Combine(dataDriveLetter, "Data");
-              key.SetValue("Data", value1, RegistryValueKind.String);
-              string value2 = Path.Combine(dataDriveLetter, "CAMdata");
-              key.SetValue("CAMData", value2, RegistryValueKind.String);
+              key.SetValue("Data", Path.Combine(dataDriveLetter, "Data"), RegistryValueKind.String);
+              key.SetValue("CAMData", Path.Combine(dataDriveLetter, "CAMdata"), RegistryValueKind.String);
             }
           }
         }
@@ -144,12 +138,9 @@ namespace GALRALIX.CADCAM.Setup.Services
           {
             if (key != null)
             {
-              string value1 = Path.Combine(dataDriveLetter, "CAMdata");
-              key.SetValue("CAMData", value1, RegistryValueKind.String);
-              string value2 = Path.Combine(dataDriveLetter, "CommonData");
-              key.SetValue("CommonData", value2, RegistryValueKind.String);
-              string value3 = Path.Combine(dataDriveLetter, "CAMarchive");
-              key.SetValue("CAMarchive", value3, RegistryValueKind.String);
+              key.SetValue("CAMData", Path.Combine(dataDriveLetter, "CAMdata"), RegistryValueKind.String);
+              key.SetValue("CommonData", Path.Combine(dataDriveLetter, "CommonData"), RegistryValueKind.String);
+              key.SetValue("CAMarchive", Path.Combine(dataDriveLetter, "CAMarchive"), RegistryValueKind.String);
             }
           }
         }
@@ -161,8 +152,7 @@ namespace GALRALIX.CADCAM.Setup.Services
           {
             if (key != null)
             {
-              string value = Path.Combine(dataDriveLetter, "Data");
-              key.SetValue("Data", value, RegistryValueKind.String);
+              key.SetValue("Data", Path.Combine(dataDriveLetter, "Data"), RegistryValueKind.String);
             }
           }
         }
@@ -187,7 +177,7 @@ namespace GALRALIX.CADCAM.Setup.Services
         {
           if (key == null)
             return string.Empty;
-          string value = key.GetValue("DataDriveLetter", (object)string.Empty).ToString();
+          string value = key.GetValue("DataDriveLetter", string.Empty).ToString();
           if (!string.IsNullOrWhiteSpace(value))
           {
             // Only the first character is used, so "D" and "D:\" both give "D:\".

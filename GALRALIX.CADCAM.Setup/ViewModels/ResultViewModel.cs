@@ -391,8 +391,7 @@ namespace GALRALIX.CADCAM.Setup.ViewModels
                 if (this.IsChecked) this.baModel.BA.Shutdown += (sender, e) => e.Result = Result.Restart;
             }
             else if (this.launchRequested) startCadcamSoftware();
-            // Compared with == true so that a nullable flag counts as opting out when it is null.
-            if (this.baModel.Analytics.ParticipateAnalytics == true)
+            if (this.baModel.Analytics.ParticipateAnalytics)
             {
                 baModel.Analytics.RunLogCollector(true);
             }
