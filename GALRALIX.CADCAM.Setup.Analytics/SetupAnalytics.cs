@@ -189,33 +189,33 @@ namespace GALRALIX.CADCAM.Setup.Analytics
 		/// </summary>
 		public void ClearSetupAnalyticsParticipation()
 		{
-			String regpath1 = "Software";
-			String regpath2 = String.Format("Software\\{0}", COMPANYNAME);
-			String regpath3 = String.Format("Software\\{0}\\CADCAM", COMPANYNAME);
-			String regpath4 = String.Format("Software\\{0}\\CADCAM\\Setup", COMPANYNAME);
+			String softwareKeyPath = "Software";
+			String companyKeyPath = String.Format("Software\\{0}", COMPANYNAME);
+			String cadcamKeyPath = String.Format("Software\\{0}\\CADCAM", COMPANYNAME);
+			String setupKeyPath = String.Format("Software\\{0}\\CADCAM\\Setup", COMPANYNAME);
 
-			using (RegistryKey key = Registry.CurrentUser.OpenSubKey(regpath4, true))
+			using (RegistryKey setupKey = Registry.CurrentUser.OpenSubKey(setupKeyPath, true))
 			{
-				if (key != null)
+				if (setupKey != null)
 				{
 					// false means a missing value is not an error.
-					key.DeleteValue(SETUPANALYTICSREGVALUENAME,false);
+					setupKey.DeleteValue(SETUPANALYTICSREGVALUENAME,false);
 
-					if ((key.SubKeyCount == 0) && (key.ValueCount == 0))
+					if ((setupKey.SubKeyCount == 0) && (setupKey.ValueCount == 0))
 					{
-						using (RegistryKey key2 = Registry.CurrentUser.OpenSubKey(regpath3, true))
+						using (RegistryKey cadcamKey = Registry.CurrentUser.OpenSubKey(cadcamKeyPath, true))
 						{
-							key2.DeleteSubKey("Setup",false);
-							if ((key2.SubKeyCount == 0) && (key2.ValueCount == 0))
+							cadcamKey.DeleteSubKey("Setup",false);
+							if ((cadcamKey.SubKeyCount == 0) && (cadcamKey.ValueCount == 0))
 							{
-								using (RegistryKey key3 = Registry.CurrentUser.OpenSubKey(regpath2, true))
+								using (RegistryKey companyKey = Registry.CurrentUser.OpenSubKey(companyKeyPath, true))
 								{
-									key3.DeleteSubKey("CADCAM", false);
-									if ((key3.SubKeyCount == 0) && (key3.ValueCount == 0))
+									companyKey.DeleteSubKey("CADCAM", false);
+									if ((companyKey.SubKeyCount == 0) && (companyKey.ValueCount == 0))
 									{
-										using (RegistryKey key4 = Registry.CurrentUser.OpenSubKey(regpath1, true))
+										using (RegistryKey softwareKey = Registry.CurrentUser.OpenSubKey(softwareKeyPath, true))
 										{
-											key4.DeleteSubKey(COMPANYNAME, false);
+											softwareKey.DeleteSubKey(COMPANYNAME, false);
 										}
 									}
 								}
